@@ -118,7 +118,8 @@ namespace UnityEngine
             {
                 if (!routine.owner.Alive)
                     routines.Remove(routine);
-                else if (frameCount > routine.frame && Time.time >= routine.until)
+                // Frames are whole steps, so a time within half a step counts as reached.
+                else if (frameCount > routine.frame && Time.time > routine.until - Time.deltaTime / 2f)
                     Step(routine);
             }
 

@@ -42,21 +42,23 @@ public class iTween : MonoBehaviour
     private void Update()
     {
         elapsed += Time.deltaTime;
-        float progress = Math.Min(1f, elapsed / Convert.ToSingle(args["time"]));
-        float eased = Ease(progress);
+        float time = Convert.ToSingle(args["time"]);
+        // Frames are whole steps, so the tween lands on the frame nearest its end.
+        bool landed = elapsed > time - Time.deltaTime / 2f;
+        float eased = Ease(elapsed / time);
 
         if (args["scale"] is Vector3 endScale)
         {
-            transform.localScale = progress < 1f ? startScale + (endScale - startScale) * eased : endScale;
+            transform.localScale = landed ? endScale : startScale + (endScale - startScale) * eased;
         }
         else
         {
             float from = Convert.ToSingle(args["from"]);
             float to = Convert.ToSingle(args["to"]);
-            gameObject.SendMessage((string)args["onupdate"], progress < 1f ? from + (to - from) * eased : to);
+            gameObject.SendMessage((string)args["onupdate"], landed ? to : from + (to - from) * eased);
         }
 
-        if (progress >= 1f)
+        if (landed)
         {
             Destroy(this);
             if (args["oncomplete"] is string oncomplete)
