@@ -38,6 +38,14 @@ public static class Program
                     return false;
                 Host.Frame(button);
                 return true;
+            case "key" when words.Length == 2 && Enum.TryParse(words[1], true, out KeyCode key):
+                Host.Press(key);
+                Host.Frame();
+                return true;
+            case "hit" when words.Length == 3 && Number(words[2], out float speed):
+                return Collide(words[1], "Ball(Clone)", speed);
+            case "land" when words.Length == 3 && Number(words[2], out float speed):
+                return Collide(words[1], "Ground", speed);
             case "wait" when words.Length == 2 && Number(words[1], out float seconds):
                 Host.Run(seconds);
                 return true;
@@ -58,9 +66,30 @@ public static class Program
         {
             case "next":
                 return Wire<ReporterSceneController>(controller => controller.OnNextButtonPressed());
+            case "play":
+                return Wire<MenuController>(controller => controller.OnPlayButtonPressed());
+            case "credits":
+                return Wire<MenuController>(controller => controller.OnCreditsButtonPressed());
+            case "closecredits":
+                return Wire<MenuController>(controller => controller.DisappearCreditsImage());
+            case "reporter":
+                return Wire<GameRoundController>(controller => controller.RemoveReporter());
             default:
                 return null;
         }
+    }
+
+    /// <summary>
+    /// The physics engine's part: the box meets the other object at that relative speed.
+    /// </summary>
+    private static bool Collide(string boxName, string otherName, float speed)
+    {
+        GameObject box = Host.Find(boxName);
+        GameObject other = Host.Find(otherName);
+        if (box == null || box.GetComponent<BoxController>() == null || other == null)
+            return false;
+        Host.Frame(() => box.SendMessage("OnCollisionEnter", new Collision(other.GetComponent<Collider>(), Vector3.down * speed)));
+        return true;
     }
 
     private static Action Wire<T>(Action<T> press)

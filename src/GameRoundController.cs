@@ -73,6 +73,7 @@ public class GameRoundController : MonoBehaviour
         // The shot's score goes to the player who shot, before the turn changes hands.
         GetCurrentPlayer().DismissFromRound();
         GetCurrentPlayer().AddScorePoints(ScorePerShotController.GetScorePerShot());
+        CheckForWinPanel();
 
         SetNewCurrentPlayer();
         GetCurrentPlayer().SetForNewRound();
