@@ -105,10 +105,10 @@ namespace UnityEngine
         {
             get
             {
-                double sinX = Math.Clamp(-2.0 * (y * z - w * x), -1.0, 1.0);
-                double angleX = Math.Asin(sinX);
+                double cosX = Math.Sqrt(Math.Pow(2.0 * (x * y + w * z), 2.0) + Math.Pow(1.0 - 2.0 * (x * x + z * z), 2.0));
+                double angleX = Math.Atan2(-2.0 * (y * z - w * x), cosX);
                 double angleY, angleZ;
-                if (Math.Abs(sinX) < 0.99999)
+                if (cosX > 1e-5)
                 {
                     angleY = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
                     angleZ = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
