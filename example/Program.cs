@@ -42,6 +42,10 @@ public static class Program
                 Host.Press(key);
                 Host.Frame();
                 return true;
+            case "mouse" when words.Length == 3 && Number(words[1], out float x) && Number(words[2], out float y):
+                Host.Mouse(x, y);
+                Host.Frame();
+                return true;
             case "hit" when words.Length == 3 && Number(words[2], out float speed):
                 return Collide(words[1], "Ball(Clone)", speed);
             case "land" when words.Length == 3 && Number(words[2], out float speed):
