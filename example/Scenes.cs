@@ -12,6 +12,7 @@ public static class Scenes
     {
         Host.Scene("Reporter", Reporter);
         Host.Scene("SampleScene", SampleScene);
+        Host.Scene("HomeCreator", HomeCreator);
     }
 
     private static GameObject Make(string name, Transform parent, Vector3 position, params Type[] components)
@@ -103,5 +104,14 @@ public static class Scenes
         GameObject panel = Make("Player " + number + " Win Panel", null, Vector3.zero, typeof(RectTransform), typeof(WinCanvasController));
         Make("Image", panel.transform, Vector3.zero, typeof(RectTransform), typeof(Image));
         return Host.Asset(panel);
+    }
+
+    private static void HomeCreator()
+    {
+        Make("Main Camera", null, new Vector3(5f, 5f, 0f), typeof(Camera));
+        Ground();
+        GameObject box = Make("Box", null, Vector3.zero, typeof(BoxInitializer));
+        Make("Mesh", box.transform, Vector3.zero, typeof(MeshRenderer), typeof(Collider)).GetComponent<MeshRenderer>().sharedMaterial = new Material();
+        Make("HomeCreator", null, new Vector3(0f, 0.5f, 0f)).AddComponent<HomeCreator>().boxPrefab = Host.Asset(box);
     }
 }
