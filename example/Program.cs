@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -38,7 +39,7 @@ public static class Program
                     return false;
                 Host.Frame(button);
                 return true;
-            case "key" when words.Length == 2 && Enum.TryParse(words[1], true, out KeyCode key):
+            case "key" when words.Length == 2 && words[1].All(char.IsLetter) && Enum.TryParse(words[1], true, out KeyCode key):
                 Host.Press(key);
                 Host.Frame();
                 return true;
