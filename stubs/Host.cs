@@ -223,7 +223,6 @@ namespace UnityEngine
             Dictionary<object, object> copies = new Dictionary<object, object>();
             GameObject copy = CopyTree(original, parent, copies);
             copy.name = original.name + "(Clone)";
-            copy.activeSelf = true;
             foreach (Component component in copies.Values.OfType<Component>())
             {
                 for (Type type = component.GetType(); type != typeof(Object); type = type.BaseType)
@@ -236,8 +235,7 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (GameObject gameObject in copy.Tree())
-                Awaken(gameObject);
+            copy.SetActive(true);
             return copy;
         }
 
