@@ -10,8 +10,8 @@ public class BoxController : MonoBehaviour
     private float boxDestroyOnGroundForceThreshold = 1.5f;
     private float boxDestroyOnBallHitForceThreshold = 7f;
     /// <summary>
-    /// Makes a ball hit score at most once per box, even if the ball bounces on it again before
-    /// removal.
+    /// Makes a box score at most once, from a ball hit or a hard landing, even if it is hit or
+    /// bounces again before removal.
     /// </summary>
     private bool collisionWithBallCompleted;
 
@@ -32,16 +32,15 @@ public class BoxController : MonoBehaviour
         if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ball") && !collisionWithBallCompleted)
             HandleCollisionWithBall(collision);
 
-        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ground"))
+        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ground") && !collisionWithBallCompleted)
             HandleCollisionWithGround(collision);
     }
 
     private void HandleCollisionWithGround(Collision collision)
     {
-        // Ground landings have no once-only flag, so each hard bounce within the 0.1 second delay
-        // scores again.
         if (collision.relativeVelocity.magnitude > boxDestroyOnGroundForceThreshold)
         {
+            collisionWithBallCompleted = true;
             // A GameRoundController must exist in the scene, or this throws before any score is
             // shown.
             float boxScore = FindObjectOfType<GameRoundController>().ScorePerShotController.BoxHitGround(1f);

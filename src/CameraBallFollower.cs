@@ -30,8 +30,10 @@ public class CameraBallFollower : MonoBehaviour
         {
             Vector3 ballVelocity = ballRigidbody.velocity;
             // The vertical part is dropped so the camera stays level; at zero horizontal speed the
-            // direction becomes zero.
+            // camera keeps its heading.
             Vector3 ballVelocityDirection = new Vector3(ballVelocity.x, 0f, ballVelocity.z).normalized;
+            if (ballVelocityDirection.magnitude == 0f)
+                ballVelocityDirection = mainCamera.transform.rotation * Vector3.forward;
 
             // Sits 3 units behind the ball and 0.5 above it.
             Vector3 cameraBallPosition = ballTransform.position + -ballVelocityDirection * 3f;

@@ -27,6 +27,8 @@ public class ShotAngleController : MonoBehaviour
 
     public void StartChangingAngle()
     {
+        StopAllCoroutines();
+        isChangingValuesActive = true;
         StartCoroutine(ChangingAngle());
     }
 

@@ -267,6 +267,11 @@ namespace UnityEngine
             Step(new Routine { owner = owner, body = body });
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(routine => routine.owner == owner);
+        }
+
         private static void Step(Routine routine)
         {
             routines.Remove(routine);

@@ -154,5 +154,10 @@ namespace UnityEngine
         {
             Host.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            Host.StopCoroutines(this);
+        }
     }
 }

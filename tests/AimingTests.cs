@@ -70,13 +70,22 @@ public class AimingTests
         Assert.Equal(-10f, least, 3);
         Assert.Equal(10f, most, 3);
 
-        float angle = spawner.GetComponent<ShotAngleController>().GetShotAngle();
+        ShotAngleController shotAngle = spawner.GetComponent<ShotAngleController>();
+        float angle = shotAngle.GetShotAngle();
         Host.Frame(round.RemoveReporter);
         Host.Press(KeyCode.Space);
         Host.Frame();
         Assert.Equal(angle, Signed(spawner.rotation.eulerAngles.y), 3);
         Vector3 flight = Host.Find("Ball(Clone)").GetComponent<Rigidbody>().velocity;
         Assert.Equal((Quaternion.Euler(0f, angle, 0f) * Vector3.forward).ToString(), flight.normalized.ToString());
+
+        shotAngle.StartChangingAngle();
+        Host.Frame();
+        shotAngle.GetShotAngle();
+        shotAngle.StartChangingAngle();
+        before = Signed(spawner.rotation.eulerAngles.y);
+        Host.Frame();
+        Assert.Equal(20f * Time.fixedDeltaTime, System.Math.Abs(Signed(spawner.rotation.eulerAngles.y) - before), 3);
     }
 
     [Fact]
@@ -112,6 +121,12 @@ public class AimingTests
             Assert.Equal((ball.position - level * 3f + Vector3.up * 0.5f).ToString(), Camera.main.transform.position.ToString());
             Assert.Equal(Quaternion.LookRotation(level).eulerAngles.ToString(), Camera.main.transform.rotation.eulerAngles.ToString());
         }
+
+        Vector3 heading = Camera.main.transform.rotation * Vector3.forward;
+        ball.GetComponent<Rigidbody>().velocity = Vector3.down;
+        Host.Frame();
+        Assert.Equal((ball.position - heading * 3f + Vector3.up * 0.5f).ToString(), Camera.main.transform.position.ToString());
+        Assert.Equal(Quaternion.LookRotation(heading).eulerAngles.ToString(), Camera.main.transform.rotation.eulerAngles.ToString());
     }
 
     [Fact]
