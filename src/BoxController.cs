@@ -13,7 +13,7 @@ public class BoxController : MonoBehaviour
     /// Makes a box score at most once, from a ball hit or a hard landing, even if it is hit or
     /// bounces again before removal.
     /// </summary>
-    private bool collisionWithBallCompleted;
+    private bool collisionCompleted;
 
     private BoxConstructionController constructionController;
     public BoxConstructionController ConstructionController { set => constructionController = value; }
@@ -29,10 +29,10 @@ public class BoxController : MonoBehaviour
     {
         // Layers are resolved by name, so the "Ball" and "Ground" layers must exist in the
         // project.
-        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ball") && !collisionWithBallCompleted)
+        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ball") && !collisionCompleted)
             HandleCollisionWithBall(collision);
 
-        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ground") && !collisionWithBallCompleted)
+        if (collision.collider.gameObject.layer == LayerMask.NameToLayer("Ground") && !collisionCompleted)
             HandleCollisionWithGround(collision);
     }
 
@@ -40,7 +40,7 @@ public class BoxController : MonoBehaviour
     {
         if (collision.relativeVelocity.magnitude > boxDestroyOnGroundForceThreshold)
         {
-            collisionWithBallCompleted = true;
+            collisionCompleted = true;
             // A GameRoundController must exist in the scene, or this throws before any score is
             // shown.
             float boxScore = FindObjectOfType<GameRoundController>().ScorePerShotController.BoxHitGround(1f);
@@ -54,7 +54,7 @@ public class BoxController : MonoBehaviour
     {
         if (collision.relativeVelocity.magnitude > boxDestroyOnBallHitForceThreshold)
         {
-            collisionWithBallCompleted = true;
+            collisionCompleted = true;
             float boxScore = FindObjectOfType<GameRoundController>().ScorePerShotController.BallHitBox(1f);
             SpawnBoxScoreIndicator(boxScore);
             constructionController.SpawnStarsParticles(transform.position);
@@ -88,8 +88,8 @@ public class BoxController : MonoBehaviour
         GameObject boxScoreIndicatorObject = Instantiate(boxScoreIndicatorPrefab, transform.parent);
         boxScoreIndicatorObject.transform.position = transform.position;
 
-        BoxScoreIndicator scoreMaker = boxScoreIndicatorObject.GetComponent<BoxScoreIndicator>();
-        scoreMaker.SetScoreText(score);
-        scoreMaker.AppearScore();
+        BoxScoreIndicator boxScoreIndicator = boxScoreIndicatorObject.GetComponent<BoxScoreIndicator>();
+        boxScoreIndicator.SetScoreText(score);
+        boxScoreIndicator.AppearScore();
     }
 }

@@ -38,12 +38,12 @@ public class ShootBall : MonoBehaviour
 
     private void SpawnAndShootBall()
     {
-        GameObject ballPrefabObject = Instantiate(ballPrefab);
-        ballPrefabObject.transform.localScale = Vector3.one * 0.2f;
-        ballPrefabObject.transform.position = ballSpawnerTransform.position;
+        GameObject ballObject = Instantiate(ballPrefab);
+        ballObject.transform.localScale = Vector3.one * 0.2f;
+        ballObject.transform.position = ballSpawnerTransform.position;
         // The force is applied once in the default Force mode, so the launch speed depends on the
         // ball's mass.
-        ballPrefabObject.GetComponent<Rigidbody>().AddForce(ballSpawnerTransform.rotation * shotDirection * 5000);
+        ballObject.GetComponent<Rigidbody>().AddForce(ballSpawnerTransform.rotation * shotDirection * 5000);
 
         // Turned off at once so a second Space press in the same turn cannot fire again.
         allowPlayerShooting = false;
