@@ -39,8 +39,7 @@ public class CameraBallFollower : MonoBehaviour
             Vector3 cameraBallPosition = ballTransform.position + -ballVelocityDirection * 3f;
             cameraBallPosition.y += 0.5f;
             mainCamera.transform.position = cameraBallPosition;
-            Quaternion lookingBallRotation = Quaternion.LookRotation(ballVelocityDirection);
-            mainCamera.transform.rotation = lookingBallRotation;
+            mainCamera.transform.rotation = Quaternion.LookRotation(ballVelocityDirection);
         }
     }
 }

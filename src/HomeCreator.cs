@@ -98,10 +98,9 @@ public class HomeCreator : MonoBehaviour
         {
             if (hit.collider != null)
             {
-                float surfaceHitY = hit.point.y;
                 // Lifts by half the box height so the box rests on the surface instead of half
                 // inside it.
-                currentBoxSpawnPosition.y = surfaceHitY + boxSpawnVerticalOffset * .5f;
+                currentBoxSpawnPosition.y = hit.point.y + boxSpawnVerticalOffset * .5f;
             }
         }
     }

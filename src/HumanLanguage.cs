@@ -54,10 +54,8 @@ public class HumanLanguage : MonoBehaviour
     private void DialogTween(float value)
     {
         // Value 0 gives 560 (hidden); value 1 gives the original x (shown).
-        float posX = hiddenDialogPosX + (shownDialogPosX - hiddenDialogPosX) * value;
-
         Vector2 anchoredPosition = dialogBoxRectTransform.anchoredPosition;
-        anchoredPosition.x = posX;
+        anchoredPosition.x = hiddenDialogPosX + (shownDialogPosX - hiddenDialogPosX) * value;
         dialogBoxRectTransform.anchoredPosition = anchoredPosition;
     }
 }

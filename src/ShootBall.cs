@@ -26,7 +26,7 @@ public class ShootBall : MonoBehaviour
 
     private void Awake()
     {
-        shotDirection = new Vector3(0, 0, 1);
+        shotDirection = Vector3.forward;
     }
 
     // Update is called once per frame
