@@ -60,7 +60,7 @@ public class BoxScoreIndicator : MonoBehaviour
         disappearing = true;
     }
 
-    //Called from unit
+    //Called from iTween
     private void ScoreAnimationTween(float value)
     {
         // Scale runs from 0 to 0.1 as the tween value goes from 0 to 1.
@@ -74,7 +74,7 @@ public class BoxScoreIndicator : MonoBehaviour
         }
     }
 
-    //Called from unit
+    //Called from iTween
     private void OnAppearScoreCompleted()
     {
         StartCoroutine(WaitToDisappearScoreText());
@@ -87,7 +87,7 @@ public class BoxScoreIndicator : MonoBehaviour
         DisappearScore();
     }
 
-    //Called from unit
+    //Called from iTween
     private void OnDisappearCompleted()
     {
         Destroy(gameObject);

@@ -50,7 +50,7 @@ public class HumanLanguage : MonoBehaviour
         ));
     }
 
-    //Called from unit
+    //Called from iTween
     private void DialogTween(float value)
     {
         // Value 0 gives 560 (hidden); value 1 gives the original x (shown).
